@@ -3,7 +3,9 @@ using Xamarin.Forms.Xaml;
 using YellowBook.Views;
 using Yellowbook.Services;
 using Yellowbook.Models;
+using System.IO;
 
+[assembly: XamlCompilation(XamlCompilationOptions.Compile)]
 namespace Yellowbook
 {
 	public partial class App : Application
@@ -24,9 +26,26 @@ namespace Yellowbook
 
 		public App()
 		{
+			// The app folder is created before the database step below, which may place its file
+			// in that folder.
+			this.CreateExportDirectory();
+
 			InitializeComponent();
 
+			//create db if not exists
+			ManualPopulate.TryToCreateDB();
+
 			MainPage = new MainPage();
+		}
+
+		private void CreateExportDirectory()
+		{
+			// Directory.CreateDirectory also creates missing parent folders.
+			var appDirectory = DependencyService.Get<IFileHelper>().GetAppDirectory();
+			if (!Directory.Exists(appDirectory))
+			{
+				Directory.CreateDirectory(appDirectory);
+			}
 		}
 
 		protected override void OnStart()

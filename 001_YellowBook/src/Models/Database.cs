@@ -28,7 +28,7 @@ namespace Yellowbook.Models
                                                             || x.Nomenclature.ToLower().Contains(searchText)
                                                             || x.UNO_SerialNo.ToLower().Contains(searchText)
                                                             || x.HC_DIV_SCG.ToLower().Contains(searchText)))
-																							&& (isFavoriteOnly ? favorites.FavoriteArray.Contains(x.MunitionId) : true))
+																							&& (!isFavoriteOnly || favorites.FavoriteArray.Contains(x.MunitionId)))
 							.OrderBy(x => x.SortOrder)
 								.Skip(lastIndex)
 									.Take(numberOfItemsPerPage).ToListAsync();
