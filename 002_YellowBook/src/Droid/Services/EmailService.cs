@@ -4,6 +4,7 @@ using Yellowbook.Services;
 using Intent = Android.Content.Intent;
 using Android.App;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Droid.Services.EmailService))]
 namespace Droid.Services
 {
     public class EmailService : IEmailService
@@ -31,6 +32,7 @@ namespace Droid.Services
             // The message/rfc822 MIME type limits matching apps to ones that handle email
             // messages.
             emailIntent.SetType("message/rfc822");
+            Platform.CurrentActivity.StartActivity(emailIntent);
         }
     }
 }
