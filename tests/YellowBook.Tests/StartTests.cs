@@ -25,5 +25,14 @@ namespace YellowBook.Tests
             Assert.Contains("Z140 / CARTRIDGE 40MM PRACTICE", rows[0]);
             Assert.Contains("Z042 / GRENADE PRACTICE INERT", rows[14]);
         }
+
+        [Fact]
+        public void SecondStartLeavesTheDatabaseAsItIs()
+        {
+            Start();
+            Start();
+
+            Assert.Equal(20, RecordCount());
+        }
     }
 }

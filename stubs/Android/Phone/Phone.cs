@@ -42,33 +42,39 @@ namespace StandIn
         {
             var words = command.Trim().Split(new[] { ' ' }, 2);
             var page = Shown();
-            switch (words[0])
+            try
             {
-                case "tab":
-                    var tabs = (TabbedPage)Application.Current.MainPage;
-                    tabs.CurrentPage = tabs.Children[int.Parse(words[1]) - 1];
-                    break;
-                case "tap":
-                    taps[int.Parse(words[1]) - 1]();
-                    break;
-                case "type":
-                    Find<InputView>(page).Text = words.Length > 1 ? words[1] : "";
-                    Thread.Sleep(1200);   // a user who stops typing waits for the search
-                    break;
-                case "more":
-                    var list = Find<ItemsView>(page);
-                    if (list.RemainingItemsThreshold != -1)
-                        list.SendRemainingItemsThresholdReached();
-                    break;
-                case "back":
-                    if (page.Navigation.NavigationStack.Count > 1)
-                        page.Navigation.PopAsync();
-                    break;
-                case "":
-                    break;
-                default:
-                    Console.WriteLine("commands: tab N, tap N, type TEXT, more, back, quit");
-                    break;
+                switch (words[0])
+                {
+                    case "tab":
+                        var tabs = (TabbedPage)Application.Current.MainPage;
+                        tabs.CurrentPage = tabs.Children[int.Parse(words[1]) - 1];
+                        break;
+                    case "tap":
+                        taps[int.Parse(words[1]) - 1]();
+                        break;
+                    case "type":
+                        (Find<InputView>(page) ?? throw new FormatException()).Text = words.Length > 1 ? words[1] : "";
+                        Thread.Sleep(1200);   // a user who stops typing waits for the search
+                        break;
+                    case "more":
+                        var list = Find<ItemsView>(page) ?? throw new FormatException();
+                        if (list.RemainingItemsThreshold != -1)
+                            list.SendRemainingItemsThresholdReached();
+                        break;
+                    case "back":
+                        if (page.Navigation.NavigationStack.Count > 1)
+                            page.Navigation.PopAsync();
+                        break;
+                    case "":
+                        break;
+                    default:
+                        throw new FormatException();
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentOutOfRangeException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("commands: tab N, tap N, type TEXT, more, back, quit");
             }
             // Work that the command started (a query, the search's pause) may still change the
             // page: draw until two draws 300 ms apart agree.
