@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using Android.App;
 using Xamarin.Forms;
+using Yellowbook.ViewModels;
 
 namespace StandIn
 {
@@ -77,14 +78,16 @@ namespace StandIn
                 Console.WriteLine("commands: tab N, tap N, type TEXT, more, back, quit");
             }
             // Work that the command started (a query, the search's pause) may still change the
-            // page: draw until two draws 300 ms apart agree.
+            // page: draw until two draws 300 ms apart agree and the page's view model is not busy.
             string screen = null, last;
+            bool busy;
             do
             {
                 last = screen;
                 Thread.Sleep(300);
+                busy = (Shown().BindingContext as BaseViewModel)?.IsBusy == true;
                 screen = TryDraw();
-            } while (screen != last);
+            } while (screen != last || busy);
             Console.Write(screen);
             return screen;
         }
