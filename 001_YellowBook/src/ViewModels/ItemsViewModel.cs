@@ -221,6 +221,7 @@ namespace Yellowbook.ViewModels
             catch (Exception ex)
             {
 				System.Diagnostics.Debug.WriteLine(ex);
+				Device.BeginInvokeOnMainThread(() => Application.Current.MainPage.DisplayAlert(Title, ex.Message, "OK"));
 			}
             finally
             {

@@ -14,15 +14,23 @@ namespace Yellowbook.Views
 			InitializeComponent();
 		}
 
-		void Send_Clicked(object sender, EventArgs e)
+		async void Send_Clicked(object sender, EventArgs e)
 		{
 			var to = "support@helpdesk.example";
 			var subject = "Ammo Help";
 			var body = emailEditor.Text;
 			// Only the body is escaped, so address and subject must stay URI-safe; null text gives
 			// an empty body.
-			Launcher.OpenAsync(new Uri("mailto:" + to + "?subject=" + subject + "&body=" + Uri.EscapeDataString(body ?? "")));
-			emailEditor.Text = "";
+			// The editor is cleared only once the mail opens; a failure keeps the text and is shown.
+			try
+			{
+				await Launcher.OpenAsync(new Uri("mailto:" + to + "?subject=" + subject + "&body=" + Uri.EscapeDataString(body ?? "")));
+				emailEditor.Text = "";
+			}
+			catch (Exception ex)
+			{
+				await DisplayAlert(Title, ex.Message, "OK");
+			}
 		}
 	}
 }

@@ -46,14 +46,18 @@ namespace Yellowbook.Views
         {
             if (task == null || task.IsCompleted)
             {
-                // Only one delayed search runs at a time; keystrokes during the delay start no new
-                // task, but the text is read after the delay, so the last typed text up to then is
-                // used.
+                // Only one delayed search runs at a time; keystrokes meanwhile start no new task,
+                // but the text is read after the delay, and the search runs again while the text
+                // has changed since it was read.
                 task = Task.Run(async () =>
                 {
-                    await Task.Delay(timeDelay);
-                    _viewModel.SearchText = SearchItemsBar.Text;
-                    await _viewModel.PerformSearch();
+                    string text;
+                    do
+                    {
+                        await Task.Delay(timeDelay);
+                        _viewModel.SearchText = text = SearchItemsBar.Text;
+                        await _viewModel.PerformSearch();
+                    } while (text != SearchItemsBar.Text);
                 });
             }
         }
